@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Shadow_Step_Fixed01 : MonoBehaviour
+{
+    public static Shadow_Step_Fixed01 instance;
+
+    void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        transform.position = new Vector3(-1f, 8.5f, 0);
+    }
+}
