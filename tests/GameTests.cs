@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, played on the example's scenes as the program plays them, then the rules they rest on.
+// Plays the game on the example's scenes as the program does: each thing the game does, then the rules they rest on.
 public class GameTests
 {
     // The README's input, from the torch to the door.
