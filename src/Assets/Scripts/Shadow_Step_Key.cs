@@ -24,24 +24,21 @@ public class Shadow_Step_Key : MonoBehaviour
     public IEnumerator TeleportTo1()
     {
         yield return new WaitForSeconds(10);
-        Vector3 goal = new Vector3(-3.7f, -2.1f, 0);
-        transform.position = goal;
+        transform.position = new Vector3(-3.7f, -2.1f, 0);
         StartCoroutine(TeleportTo2());
     }
 
     public IEnumerator TeleportTo2()
     {
         yield return new WaitForSeconds(10);
-        Vector3 goal = new Vector3(0f, 0, 0);
-        transform.position = goal;
+        transform.position = new Vector3(0f, 0, 0);
         StartCoroutine(TeleportTo3());
     }
 
     public IEnumerator TeleportTo3()
     {
         yield return new WaitForSeconds(10);
-        Vector3 goal = new Vector3(3f, 6f, 0);
-        transform.position = goal;
+        transform.position = new Vector3(3f, 6f, 0);
         StartCoroutine(TeleportTo1());
     }
 }
